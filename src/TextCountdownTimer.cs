@@ -50,9 +50,7 @@ public class TextCountdownTimer : MonoBehaviour
 
     private string GetUrgentTimerText(TimeSpan timeRemaining)
     {
-        // Milliseconds formatted with :00 print 0 to 999, so 3.05 s shows as 3.50 rather than
-        // 3.05.
-        return $"{timeRemaining.Seconds}.{timeRemaining.Milliseconds:00}";
+        return $"{timeRemaining.Seconds}.{timeRemaining.Milliseconds / 10:00}";
     }
 
     private void HandleFlash()
