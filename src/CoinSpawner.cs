@@ -25,6 +25,11 @@ public class CoinSpawner : MonoBehaviour
         StartCoroutine(SpawnRoutine());
     }
 
+    void OnDisable()
+    {
+        StopAllCoroutines();
+    }
+
     public Vector3 GetRandomCoinPosition()
     {
         // Coins land in a square of side 2 * spawnFenceSize centred on the world origin, not on

@@ -21,11 +21,14 @@ public class SFB_ShotFollowTarget : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-		// Look at target in smooth way
-		Quaternion rot = Quaternion.LookRotation(target.transform.position - transform.position);
-		// The blend uses deltaTime times turnSpeed, so higher values turn faster.
-		transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * turnSpeed);
-		// Move towards forward (we already look at target)
+		if (target)
+		{
+			// Look at target in smooth way
+			Quaternion rot = Quaternion.LookRotation(target.transform.position - transform.position);
+			// The blend uses deltaTime times turnSpeed, so higher values turn faster.
+			transform.rotation = Quaternion.Slerp(transform.rotation, rot, Time.deltaTime * turnSpeed);
+		}
+		// Move towards forward (we already look at target, if there is one)
 		transform.Translate(Vector3.forward * Time.deltaTime * speed);
     }
 }

@@ -40,9 +40,7 @@ public class StoneCircle : MonoBehaviour
 
     private void PlaceStoneCircle()
     {
-        // This is integer division, so with 7 stones they are 51 degrees apart and leave a
-        // 6-degree gap. Zero stones throws.
-        var degreesApart = 360 / numberOfStones;
+        var degreesApart = 360f / numberOfStones;
         for (var i=0; i<numberOfStones; i++)
         {
             PlaceStone(degreesApart * i);

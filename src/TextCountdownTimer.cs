@@ -30,6 +30,11 @@ public class TextCountdownTimer : MonoBehaviour
         StartCoroutine(ToggleFlashColorRoutine());
     }
 
+    void OnDisable()
+    {
+        StopAllCoroutines();
+    }
+
     void Update()
     {
         HandleText();

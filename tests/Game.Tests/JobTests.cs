@@ -90,6 +90,17 @@ public class JobTests
             Assert.Equal(1f, coin.transform.position.y);
         });
         Assert.True(coins.Select(c => c.GetComponent<Animator>().GetFloat("Starting Spin Offset")).Distinct().Count() > 600);
+        // Switched off, the spawner stops; switched on again, it keeps its rate.
+        var spawner = GameObject.Find("Coin Spawner").GetComponent<CoinSpawner>();
+        spawner.enabled = false;
+        coins = Play.Coins();
+        Play.Do("wait 1");
+        Assert.Equal(coins.Count, Play.Coins().Count);
+        spawner.enabled = true;
+        Play.Do("wait 1");
+        coins = Play.Coins();
+        Play.Do("wait 1");
+        Assert.Equal(coins.Count + 2, Play.Coins().Count);
     }
 
     [Fact]
@@ -137,8 +148,13 @@ public class JobTests
         printed = Play.Do("wait 0.5");
         Assert.Matches(@"(?m)^\[Rent Due\] 3\.48 \(red\)$", printed);
         Assert.Contains("♪ Timer Beep", printed);
+        // Switched off and on again, it still beeps once a second.
+        var timer = GameObject.Find("Rent Due").GetComponent<TextCountdownTimer>();
+        timer.enabled = false;
+        timer.enabled = true;
+        Assert.Single(Regex.Matches(Play.Do("wait 1"), "♪ Timer Beep"));
 
-        printed = Play.Do("wait 3.7");
+        printed = Play.Do("wait 2.7");
         Assert.Contains("[Lose Text] The rent was overdue. The landlord toasted you.", printed);
         Assert.Contains("Dragon: breatheFire", printed);
         Assert.Equal(GlobalsGame.GameState.LOSE, Play.Globals.Game.GetGameState());
