@@ -16,8 +16,8 @@ public class BlacksmithInteractionCues : MonoBehaviour
 
     public void HideAllCues()
     {
-        _canBuySwordCue.gameObject.SetActive(false);
-        _cantBuySwordCue.gameObject.SetActive(false);
+        _canBuySwordCue.SetActive(false);
+        _cantBuySwordCue.SetActive(false);
     }
 
     private void SetPriceOnCues()

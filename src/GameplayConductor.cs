@@ -73,7 +73,7 @@ public class GameplayConductor : MonoBehaviour
         }
 
         this._currentlyPlayingMusicId = newMusicId;
-        this._musicManager.ChangeMusic(newMusicId.ToString());
+        this._musicManager.ChangeMusic(newMusicId);
     }
 
     public void SetTimeRemainingInRentPeriod(float timeRemaining)

@@ -10,8 +10,7 @@ public class PauseMenu : MonoBehaviour
 
     public void Restart()
     {
-        // Resumes before reloading so the PAUSE-to-PLAY event runs, presumably restoring the time
-        // scale.
+        // Resumes before reloading so the PAUSE-to-PLAY event runs and restores the time scale.
         Resume();
         SceneManager.LoadScene(SceneManager.GetActiveScene().name);
     }
